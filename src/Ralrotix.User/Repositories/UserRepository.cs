@@ -438,8 +438,10 @@ namespace Ralrotix.User.Repositories
             strSql.Append("     u.UserID AS '用户编号', u.Email AS '电子邮箱', u.PasswordQuestion AS '密码问题', u.PasswordAnswer AS '密码答案', u.RealName AS '真实姓名',");
             strSql.Append("     u.isLock AS '是否锁定', u.isVerify AS '是否验证',");
             strSql.Append("     u.CreatedTime AS '注册时间', u.LastLoginTime AS '最后登录时间', u.LastActivityTime AS '最后活动时间'");
+            strSql.Append(",     ui.UserInfoValue AS '所在地区'");
             strSql.Append(" FROM");
             strSql.Append("     user_users AS u ");
+            strSql.AppendFormat(" LEFT JOIN user_userinfo AS ui ON ui.UserID = u.UserID AND ui.UserInfoKey = {0}", (int)UserInfoKeyEnum.District);
             strSql.Append(" GROUP BY u.UserID ");
             return MySQLPlus.ExecuteDataTable(strSql);
 

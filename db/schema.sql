@@ -1,0 +1,58 @@
+-- Ralrotix.User 用到的数据表（MariaDB）
+SET NAMES utf8mb4;
+
+CREATE TABLE IF NOT EXISTS user_users (
+    UserID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    Email VARCHAR(128) NOT NULL,
+    Password VARCHAR(128) NULL,
+    PasswordQuestion VARCHAR(256) NULL,
+    PasswordAnswer VARCHAR(256) NULL,
+    RealName VARCHAR(256) NULL,
+    isLock BIT(1) NOT NULL DEFAULT b'0',
+    isVerify BIT(1) NOT NULL DEFAULT b'0',
+    CreatedTime DATETIME NULL,
+    LastLoginTime DATETIME NULL,
+    LastActivityTime DATETIME NULL
+) DEFAULT CHARSET = utf8mb4;
+
+CREATE TABLE IF NOT EXISTS tag_categories (
+    CategoryID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    Description VARCHAR(256) NOT NULL
+) DEFAULT CHARSET = utf8mb4;
+
+CREATE TABLE IF NOT EXISTS tag_tags (
+    TagID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    CategoryID INT NOT NULL,
+    Description VARCHAR(256) NOT NULL
+) DEFAULT CHARSET = utf8mb4;
+
+CREATE TABLE IF NOT EXISTS user_usertags (
+    UserTagID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    UserID INT NOT NULL,
+    TagID INT NOT NULL,
+    CreatedTime DATETIME NULL
+) DEFAULT CHARSET = utf8mb4;
+
+CREATE TABLE IF NOT EXISTS column_columns (
+    ColumnID INT NOT NULL AUTO_INCREMENT PRIMARY KEY
+) DEFAULT CHARSET = utf8mb4;
+
+CREATE TABLE IF NOT EXISTS user_usercolumns (
+    UserColumnID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    UserID INT NOT NULL,
+    ColumnID INT NOT NULL
+) DEFAULT CHARSET = utf8mb4;
+
+CREATE TABLE IF NOT EXISTS user_userinfo (
+    UserInfoID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    UserID INT NOT NULL,
+    UserInfoKey INT NOT NULL,
+    UserInfoValue LONGTEXT NULL,
+    CreatedTime DATETIME NULL
+) DEFAULT CHARSET = utf8mb4;
+
+-- 身份标识分类及其中一个标签（UserEntity.Permission 按此分类筛选）
+INSERT INTO tag_categories (CategoryID, Description)
+SELECT 1, '身份标识' FROM DUAL WHERE NOT EXISTS (SELECT * FROM tag_categories WHERE CategoryID = 1);
+INSERT INTO tag_tags (TagID, CategoryID, Description)
+SELECT 1, 1, '管理员' FROM DUAL WHERE NOT EXISTS (SELECT * FROM tag_tags WHERE TagID = 1);
