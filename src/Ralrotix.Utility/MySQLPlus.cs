@@ -13,7 +13,7 @@ namespace Ralrotix.Utility
         /// <summary>
         /// 配置文件 connectionStrings 中连接字符串的名称
         /// </summary>
-        public const string ConnectionStringName = "Ralrotix";
+        private const string ConnectionStringName = "Ralrotix";
 
         /// <summary>
         /// 打开一个新的数据库连接（连接池中取出的连接先重置，LAST_INSERT_ID() 不会带上次的值）
