@@ -40,13 +40,17 @@ namespace Ralrotix.User.Tests
         }
 
         [Fact]
-        public void Rules_NoSecondColumn_CheckedWhere_NoIds()
+        public void Rules_NoSecondColumn_CheckedWhereAndOrder_NoIds()
         {
             var entity = new ColumnEntity { UserID = TestData.NewUser().UserID, ColumnID = TestData.NewColumn() };
             service.Insert(entity);
             Assert.Equal(0, service.Insert(entity));
             Assert.Equal(0, service.GetListCount(string.Format("uc.UserID = {0}; DELETE FROM user_usercolumns", entity.UserID)));
             Assert.Empty(service.GetList(string.Format("UserID = {0} -- x", entity.UserID), "UserColumnID", 1, 1));
+            Assert.Empty(service.GetList(string.Format("UserID = {0}", entity.UserID), "UserColumnID -- x", 1, 1));
+            var where = string.Format("uc.UserID = {0} -- x", entity.UserID);
+            Assert.Empty(service.GetList(where));
+            Assert.Empty(service.GetList(5, where, "uc.UserColumnID"));
             Assert.False(service.Delete());
         }
     }

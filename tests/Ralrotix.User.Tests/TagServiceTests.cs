@@ -55,6 +55,9 @@ namespace Ralrotix.User.Tests
             Assert.Equal(1, service.GetListCount(where));
 
             Assert.Equal(0, service.GetListCount(where + "; DELETE FROM user_usertags"));
+            Assert.Empty(service.GetList(where + " -- x"));
+            Assert.Empty(service.GetList(5, where + " -- x", "ut.UserTagID"));
+            Assert.Empty(service.GetList(string.Format("UserID = {0}", user.UserID), "UserTagID -- x", 1, 10));
             Assert.Empty(service.GetList(string.Format("UserID = {0} -- x", user.UserID), "UserTagID", 1, 10));
             Assert.Empty(service.GetList(string.Format("UserID = {0}", user.UserID), string.Join(",", Enumerable.Repeat("UserTagID", 30)), 1, 10));
             Assert.False(service.Delete());

@@ -28,13 +28,14 @@ namespace Ralrotix.User.Tests
         }
 
         [Fact]
-        public void Rules_NoSecondValueForAKey_UserZero()
+        public void Rules_NoSecondValueForAKey_UserZero_CheckedWhere()
         {
             var user = TestData.NewUser();
             SetDistrict(user.UserID, "440305");
             Assert.Equal(0, SetDistrict(user.UserID, "110105"));
             Assert.Equal("440305", service.GetEntity(user.UserID, UserInfoKeyEnum.District).UserInfoValue);
             Assert.Null(service.GetEntity(0, UserInfoKeyEnum.District));
+            Assert.Empty(service.GetList(string.Format("UserID = {0} -- x", user.UserID)));
         }
 
         [Fact]

@@ -32,12 +32,17 @@ namespace Ralrotix.User.Tests
         }
 
         [Fact]
-        public void Account_Rules_EmptyEmail_DuplicateEmail_NoIds()
+        public void Account_Rules_EmptyEmail_DuplicateEmail_CheckedWhereAndOrder_NoIds()
         {
             var user = TestData.NewUser();
             Assert.False(service.Exists(string.Empty));
             Assert.Equal(0, service.Insert(user));
             Assert.Equal(1, service.GetListCount(string.Format("Email = '{0}'", user.Email)));
+            var where = string.Format("Email = '{0}' -- x", user.Email);
+            Assert.Equal(0, service.GetListCount(where));
+            Assert.Empty(service.GetList(where));
+            Assert.Empty(service.GetList(5, where, "UserID"));
+            Assert.Empty(service.GetList(string.Format("Email = '{0}'", user.Email), "UserID -- x", 1, 1));
             Assert.False(service.Delete());
         }
 

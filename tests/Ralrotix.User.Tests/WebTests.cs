@@ -30,19 +30,19 @@ namespace Ralrotix.User.Tests
         /// <summary>
         /// 以 MVC 的方式调用过滤器，返回 (Result, TempData["ErrorMessage"])
         /// </summary>
-        private static Tuple<ActionResult, object> Authorize(string email)
+        private static Tuple<ActionResult, object> Authorize(string email, string permissionInfo = "管理员")
         {
             var identity = email == null ? new GenericIdentity(string.Empty) : new GenericIdentity(email);
             var httpContext = new TestHttpContext { User = new GenericPrincipal(identity, new string[0]) };
             var controller = new TestController();
             var action = new ReflectedActionDescriptor(typeof(TestController).GetMethod("Index"), "Index", new ReflectedControllerDescriptor(typeof(TestController)));
             var context = new AuthorizationContext(new ControllerContext(httpContext, new RouteData(), controller), action);
-            new PermissionControlFilter("管理员").OnAuthorization(context);
+            new PermissionControlFilter(permissionInfo).OnAuthorization(context);
             return Tuple.Create(context.Result, controller.TempData["ErrorMessage"]);
         }
 
         [Fact]
-        public void PermissionFilter_Anonymous_NoIdentity_And_Identity()
+        public void PermissionFilter_Anonymous_NoIdentity_OtherIdentity_And_Identity()
         {
             var anonymous = Authorize(null);
             Assert.IsType<HttpUnauthorizedResult>(anonymous.Item1);
@@ -55,6 +55,7 @@ namespace Ralrotix.User.Tests
 
             new TagService().Insert(new TagEntity { UserID = user.UserID, TagID = 1, CreatedTime = DateTime.Now });
             Assert.Null(Authorize(user.Email).Item1);
+            Assert.IsType<HttpUnauthorizedResult>(Authorize(user.Email, "超级管理员").Item1);
         }
 
         /// <summary>

@@ -93,6 +93,15 @@ namespace Ralrotix.User.Services
         /// </summary>
         public IList<TagEntity> GetList(string strWhere)
         {
+            try
+            {
+                SecUtility.CheckParameter(ref strWhere, false, false, false, true, 255, "strWhere");
+            }
+            catch
+            {
+                return new List<TagEntity>();
+            }
+
             return _repository.GetList(strWhere);
         }
 
@@ -101,6 +110,16 @@ namespace Ralrotix.User.Services
         /// </summary>
         public IList<TagEntity> GetList(int Top, string strWhere, string filedOrder)
         {
+            try
+            {
+                SecUtility.CheckParameter(ref strWhere, false, false, false, true, 255, "strWhere");
+                SecUtility.CheckParameter(ref filedOrder, false, false, false, true, 255, "filedOrder");
+            }
+            catch
+            {
+                return new List<TagEntity>();
+            }
+
             return _repository.GetList(Top, strWhere, filedOrder);
         }
 
@@ -120,7 +139,7 @@ namespace Ralrotix.User.Services
             try
             {
                 SecUtility.CheckParameter(ref strWhere, false, false, false, true, 255, "strWhere");
-                SecUtility.CheckParameter(ref filedOrder, false, false, false, false, 255, "filedOrder");
+                SecUtility.CheckParameter(ref filedOrder, false, false, false, true, 255, "filedOrder");
             }
             catch
             {

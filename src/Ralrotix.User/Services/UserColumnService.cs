@@ -94,6 +94,14 @@ namespace Ralrotix.User.Services
         /// <returns></returns>
         public IList<ColumnEntity> GetList(String strWhere)
         {
+            try
+            {
+                SecUtility.CheckParameter(ref strWhere, false, false, false, true, 255, "strWhere");
+            }
+            catch
+            {
+                return new List<ColumnEntity>();
+            }
             return _repository.GetList(strWhere);
         }
 
@@ -106,6 +114,15 @@ namespace Ralrotix.User.Services
         /// <returns></returns>
         public IList<ColumnEntity> GetList(Int32 Top, String strWhere, String filedOrder)
         {
+            try
+            {
+                SecUtility.CheckParameter(ref strWhere, false, false, false, true, 255, "strWhere");
+                SecUtility.CheckParameter(ref filedOrder, false, false, false, true, 255, "filedOrder");
+            }
+            catch
+            {
+                return new List<ColumnEntity>();
+            }
             return _repository.GetList(Top, strWhere, filedOrder);
         }
 
@@ -134,7 +151,7 @@ namespace Ralrotix.User.Services
             try
             {
                 SecUtility.CheckParameter(ref strWhere, false, false, false, true, 255, "strWhere");
-                SecUtility.CheckParameter(ref filedOrder, false, false, false, false, 255, "filedOrder");
+                SecUtility.CheckParameter(ref filedOrder, false, false, false, true, 255, "filedOrder");
             }
             catch
             {

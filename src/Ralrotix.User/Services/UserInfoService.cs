@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using Ralrotix.User.Entities;
 using Ralrotix.User.Repositories;
+using Ralrotix.Utility.Text;
 
 namespace Ralrotix.User.Services
 {
@@ -64,6 +65,14 @@ namespace Ralrotix.User.Services
         /// <returns>列表</returns>
         public IList<UserInfoEntity> GetList(string strWhere)
         {
+            try
+            {
+                SecUtility.CheckParameter(ref strWhere, false, false, false, true, 255, "strWhere");
+            }
+            catch
+            {
+                return new List<UserInfoEntity>();
+            }
             return _repository.GetList(strWhere);
         }
         #endregion

@@ -103,6 +103,14 @@ namespace Ralrotix.User.Services
         /// <returns></returns>
         public Int32 GetListCount(String strWhere)
         {
+            try
+            {
+                SecUtility.CheckParameter(ref strWhere, false, false, false, true, 255, "strWhere");
+            }
+            catch
+            {
+                return 0;
+            }
             return _repository.GetListCount(strWhere);
         }
 
@@ -122,6 +130,14 @@ namespace Ralrotix.User.Services
         /// <returns></returns>
         public IList<UserEntity> GetList(String strWhere)
         {
+            try
+            {
+                SecUtility.CheckParameter(ref strWhere, false, false, false, true, 255, "strWhere");
+            }
+            catch
+            {
+                return new List<UserEntity>();
+            }
             return _repository.GetList(strWhere);
         }
 
@@ -134,6 +150,15 @@ namespace Ralrotix.User.Services
         /// <returns></returns>
         public IList<UserEntity> GetList(Int32 Top, String strWhere, String filedOrder)
         {
+            try
+            {
+                SecUtility.CheckParameter(ref strWhere, false, false, false, true, 255, "strWhere");
+                SecUtility.CheckParameter(ref filedOrder, false, false, false, true, 255, "filedOrder");
+            }
+            catch
+            {
+                return new List<UserEntity>();
+            }
             return _repository.GetList(Top, strWhere, filedOrder);
         }
 
@@ -159,6 +184,15 @@ namespace Ralrotix.User.Services
         /// <returns></returns>
         public IList<UserEntity> GetList(String strWhere, String filedOrder, Int32 PageIndex, Int32 PageSize)
         {
+            try
+            {
+                SecUtility.CheckParameter(ref strWhere, false, false, false, true, 255, "strWhere");
+                SecUtility.CheckParameter(ref filedOrder, false, false, false, true, 255, "filedOrder");
+            }
+            catch
+            {
+                return new List<UserEntity>();
+            }
             return _repository.GetList(strWhere, filedOrder, PageIndex, PageSize);
         }
 

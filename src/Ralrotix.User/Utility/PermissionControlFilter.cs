@@ -68,7 +68,7 @@ namespace Ralrotix.User.Utility
                         {
                             break;
                         }
-                        hasPermission = PermissionInfo.Contains(permission);
+                        hasPermission = Array.IndexOf(PermissionInfo.Split(','), permission) >= 0;
                     }
                 }
             }
