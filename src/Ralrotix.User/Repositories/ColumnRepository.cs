@@ -47,18 +47,18 @@ namespace Ralrotix.User.Repositories
         /// </summary>
         internal Boolean Delete(params Int32[] UserColumnID)
         {
-            var sb1 = new StringBuilder("(");
+            var where = new StringBuilder("(");
             foreach (var id in UserColumnID)
             {
-                sb1.AppendFormat("{0},", id.ToString());
+                where.AppendFormat("{0},", id.ToString());
             }
-            if (sb1.Length > 1)
-                sb1.Length -= 1;
-            sb1.Append(")");
+            if (where.Length > 1)
+                where.Length -= 1;
+            where.Append(")");
 
             var strSql = new StringBuilder();
             strSql.Append(" DELETE FROM user_usercolumns");
-            strSql.AppendFormat(" WHERE UserColumnID IN {0}", sb1.ToString());
+            strSql.AppendFormat(" WHERE UserColumnID IN {0}", where.ToString());
 
             return MySQLPlus.ExecuteNonQuery(strSql) > 0;
         }

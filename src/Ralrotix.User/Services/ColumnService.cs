@@ -44,11 +44,11 @@ namespace Ralrotix.User.Services
         /// <summary>
         /// 根据编号获取用户栏目信息
         /// </summary>
-        /// <param name="UserTagID"></param>
+        /// <param name="UserColumnID"></param>
         /// <returns></returns>
-        public ColumnEntity GetEntity(Int32 UserTagID)
+        public ColumnEntity GetEntity(Int32 UserColumnID)
         {
-            return _repository.GetEntity(UserTagID);
+            return _repository.GetEntity(UserColumnID);
         }
 
         /// <summary>
